@@ -996,7 +996,8 @@ namespace GameDefine
 
         public void ConnectIOSAppLink(long app_idnr)
         {
-
+            string url = "https://itunes.apple.com/app/id" + app_idnr;
+            Application.OpenURL(url);
         }
 
         // 첫 부분 토큰 제거후 숫자로 변환
@@ -1024,7 +1025,7 @@ namespace GameDefine
 
         #region Bezier
         // 2차 베지어 
-        public void GetBezierCurv3D(Vector3 outv, Vector3 p1, Vector3 p2, Vector3 p3, float t)
+        public void GetBezierCurv3D(ref Vector3 outv, Vector3 p1, Vector3 p2, Vector3 p3, float t)
         {
             float tsq, mtsq;
             tsq = t * t;
@@ -1408,7 +1409,7 @@ namespace GameDefine
 
         public bool CheckingSpecialText(string txt)
         {
-            string checkstring = "[~!@\\#$%^&*\\()\\=+|\\\\/:;?\"<>'] ";
+            string checkstring = "[~!@\\#$%^&*\\()\\=+|\\\\/:;?\"<>' ]";
             Regex rx = new Regex(checkstring);
             return rx.IsMatch(txt);
         }

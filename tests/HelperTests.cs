@@ -86,6 +86,36 @@ namespace GameDefine.Tests
         }
 
         [Fact]
+        public void BezierCurve3DGivesTheMiddlePoint()
+        {
+            Vector3 mid = new Vector3();
+            Define.Instance.GetBezierCurv3D(ref mid, new Vector3(0, 0, 0), new Vector3(1, 2, 4), new Vector3(2, 0, 0), 0.5f);
+
+            Assert.Equal((1.0f, 1.0f, 2.0f), (mid.x, mid.y, mid.z));
+        }
+
+        [Fact]
+        public void SpecialTextIsFoundAnywhereInAName()
+        {
+            Assert.True(Define.Instance.CheckingSpecialText("bad@name"));
+            Assert.True(Define.Instance.CheckingSpecialText("bad name"));
+            Assert.False(Define.Instance.CheckingSpecialText("goodname"));
+        }
+
+        [Fact]
+        public void StorePagesOpenTheirUrls()
+        {
+            Define define = Define.Instance;
+
+            define.ConnectReviewPage();
+            Assert.Equal("https://play.google.com/store/apps/details?id=com.elmeren.bladecrafter&reviewId=0", Application._openedURL);
+            define.ConnectReviewPage_Android("com.example.other");
+            Assert.Equal("https://play.google.com/store/apps/details?id=com.example.other&reviewId=0", Application._openedURL);
+            define.ConnectIOSAppLink(Define.app_idnr);
+            Assert.Equal("https://itunes.apple.com/app/id1339495000", Application._openedURL);
+        }
+
+        [Fact]
         public void EncryptionRoundTrip()
         {
             string secret = Define.AES_Encrypt("코인 12345");
