@@ -446,56 +446,63 @@ namespace UnityEngine
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
-        private static string s_filePath;
+        private static string s_filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityPlayerPrefs", "prefs.json");
         private static Data s_data;
 
-        static PlayerPrefs()
-        {
-            filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityPlayerPrefs", "prefs.json");
-        }
-
-        // Setting it reads that file anew, as the next start of the program does.
+        // Setting it reads that file anew at first use, as the next start of the program does.
         public static string filePath
         {
             get { return s_filePath; }
             set
             {
                 s_filePath = value;
-                s_data = File.Exists(value) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(value)) : new Data();
+                s_data = null;
+            }
+        }
+
+        private static Data data
+        {
+            get
+            {
+                if (s_data == null)
+                {
+                    s_data = File.Exists(s_filePath) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(s_filePath)) : new Data();
+                }
+                return s_data;
             }
         }
 
         public static void SetInt(string key, int value)
         {
-            s_data.Ints[key] = value;
+            data.Ints[key] = value;
         }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             int value;
-            return s_data.Ints.TryGetValue(key, out value) ? value : defaultValue;
+            return data.Ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public static void SetString(string key, string value)
         {
-            s_data.Strings[key] = value;
+            data.Strings[key] = value;
         }
 
         public static string GetString(string key, string defaultValue = "")
         {
             string value;
-            return s_data.Strings.TryGetValue(key, out value) ? value : defaultValue;
+            return data.Strings.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public static bool HasKey(string key)
         {
-            return s_data.Ints.ContainsKey(key) || s_data.Strings.ContainsKey(key);
+            return data.Ints.ContainsKey(key) || data.Strings.ContainsKey(key);
         }
 
         public static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(s_filePath));
-            File.WriteAllText(s_filePath, JsonSerializer.Serialize(s_data));
+            File.WriteAllText(s_filePath, JsonSerializer.Serialize(data));
         }
     }
 
