@@ -432,7 +432,7 @@ namespace UnityEngine
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
             if (File.Exists(file))
             {
-                return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+                return new TextAsset { text = File.ReadAllText(file) };
             }
             return null;
         }
