@@ -189,15 +189,6 @@ namespace GameDefine
 
             // 초당 40 프레임으로 고정
             Application.targetFrameRate = 40;
-            read_option();
-            SettingLanguage();
-            DateTime i = System.DateTime.Now;
-            UnityEngine.Random.InitState(i.Millisecond + i.Second);
-            _OSType = eTYPE_OS.ANDROID;
-            _isEnableVideo = true;
-            _isEnableBanner = true;
-            initialize();
-
             if (SystemInfo.systemMemorySize <= 1500 ||  // 단위(mega byte)
               SystemInfo.processorCount <= 2 ||
               SystemInfo.processorFrequency < 1200 ||
@@ -212,6 +203,14 @@ namespace GameDefine
             {
                 _isSuperHighSpec = true;
             }
+            read_option();
+            SettingLanguage();
+            DateTime i = System.DateTime.Now;
+            UnityEngine.Random.InitState(i.Millisecond + i.Second);
+            _OSType = eTYPE_OS.ANDROID;
+            _isEnableVideo = true;
+            _isEnableBanner = true;
+            initialize();
         }
 
         public void SettingLanguage()
@@ -409,7 +408,7 @@ namespace GameDefine
 
             if (GoogleAnalytics.instance != null)
             {
-                m_timerAnalytics += Time.deltaTime;
+                m_timerAnalytics += 1.0f;
                 if (m_timerAnalytics > 100.0f)
                 {
                     m_timerAnalytics = 0.0f;
@@ -776,7 +775,7 @@ namespace GameDefine
             AudioManager.Instance.EffectOnOff(_enablesound);
 
             if (_isLowSystem) {
-                nqaulity = 0;
+                _enablequality = false;
             }
         }
 
@@ -977,7 +976,7 @@ namespace GameDefine
             {
                 float version = -1;
                 string osVersionStr = SystemInfo.operatingSystem.Replace("iPhone OS ", string.Empty);
-                float.TryParse(osVersionStr.Substring(0, 1), out version);
+                float.TryParse(osVersionStr.Split('.')[0], out version);
                 return version;
             }
         }
@@ -1384,6 +1383,7 @@ namespace GameDefine
             EasyMotion2D.Sprite ec = renderer.GetAttachSprite(0);
             if (ec == null)
             {
+                GameObject.Destroy(go);
                 return;
             }
 

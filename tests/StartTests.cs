@@ -163,6 +163,15 @@ namespace GameDefine.Tests
             Assert.Equal(1, clicks);
         }
 
+        // One frame a second: each frame ticks the second timer once
+        private static void RunSeconds(int seconds)
+        {
+            for (int i = 0; i < seconds; ++i)
+            {
+                Application.RunFrame(1.0f);
+            }
+        }
+
         [Fact]
         public void AnalyticsEventGoesOutOnlyOnline()
         {
@@ -171,13 +180,13 @@ namespace GameDefine.Tests
             analytics.AddComponent<GoogleAnalytics>();
             GoogleAnalytics._sentEvents.Clear();
 
-            Application.RunFrame(101.0f);
+            RunSeconds(101);
             Assert.Empty(GoogleAnalytics._sentEvents);
 
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Application.RunFrame(50.0f);
+            RunSeconds(100);
             Assert.Empty(GoogleAnalytics._sentEvents);
-            Application.RunFrame(51.0f);
+            RunSeconds(1);
             Assert.Equal(new[] { "GameConnect/Play" }, GoogleAnalytics._sentEvents);
 
             Application.internetReachability = NetworkReachability.NotReachable;
