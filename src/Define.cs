@@ -465,53 +465,52 @@ namespace GameDefine
             PlayerPrefs.Save();
         }
 
-        private static Dictionary<string, int> aka;
+        private static Dictionary<string, int> _saveKeyIndex;
         // 디스크에 데이터 저장 - 꼭 필요한 부분만 해준다.
         public void save_information(string strKey, bool isWriteDisk = false)
         {
             string value = string.Empty;
             if (strKey != null)
             {
-                if (aka == null)
+                if (_saveKeyIndex == null)
                 {
-                    Dictionary<string, int> dicTemp = new Dictionary<string, int>(30);
-                    dicTemp.Add(Key_isPurchase, 0);
-                    dicTemp.Add(Key_isReview, 1);
-                    dicTemp.Add(Key_Coin, 2);
-                    dicTemp.Add(Key_CoinTotal, 3);
-                    dicTemp.Add(Key_GemCount, 4);
-                    dicTemp.Add(Key_Weapon, 5);
-                    dicTemp.Add(Key_MaterialCount, 6);
-                    dicTemp.Add(Key_MaterialTime, 7);
-                    dicTemp.Add(Key_EnergyPoint, 8);
-                    dicTemp.Add(Key_StageNo, 9);
-                    dicTemp.Add(Key_RelicLv, 10);
-                    dicTemp.Add(Key_RewardState, 11);
-                    dicTemp.Add(Key_SkillLv, 12);
-                    dicTemp.Add(Key_SkillCooltime, 13);
-                    dicTemp.Add(Key_SkillKeeptime, 14);
-                    dicTemp.Add(Key_MaterialLv, 15);
-                    dicTemp.Add(Key_ManaPoint, 16);
-                    dicTemp.Add(Key_VideoLastTime, 17);
-                    dicTemp.Add(Key_PaidBufLastTime, 18);
-                    dicTemp.Add(Key_PaidBufCount, 19);
-                    dicTemp.Add(Key_BuyPackageItem, 20);
-                    dicTemp.Add(Key_Mission, 21);
-                    dicTemp.Add(Key_MissionTime, 22);
-                    dicTemp.Add(Key_WordMission, 23);
-                    dicTemp.Add(Key_WeaponOpenLv, 24);
-                    dicTemp.Add(Key_WeaponCount, 25);
-                    dicTemp.Add(Key_Tutorial, 26);
-                    dicTemp.Add(Key_Rune, 27);
-                    dicTemp.Add(Key_RunePieceCount, 28);
-                    dicTemp.Add(Key_RuneSlotCount, 29);
-                    aka = dicTemp;
+                    _saveKeyIndex = new Dictionary<string, int>(30);
+                    _saveKeyIndex.Add(Key_isPurchase, 0);
+                    _saveKeyIndex.Add(Key_isReview, 1);
+                    _saveKeyIndex.Add(Key_Coin, 2);
+                    _saveKeyIndex.Add(Key_CoinTotal, 3);
+                    _saveKeyIndex.Add(Key_GemCount, 4);
+                    _saveKeyIndex.Add(Key_Weapon, 5);
+                    _saveKeyIndex.Add(Key_MaterialCount, 6);
+                    _saveKeyIndex.Add(Key_MaterialTime, 7);
+                    _saveKeyIndex.Add(Key_EnergyPoint, 8);
+                    _saveKeyIndex.Add(Key_StageNo, 9);
+                    _saveKeyIndex.Add(Key_RelicLv, 10);
+                    _saveKeyIndex.Add(Key_RewardState, 11);
+                    _saveKeyIndex.Add(Key_SkillLv, 12);
+                    _saveKeyIndex.Add(Key_SkillCooltime, 13);
+                    _saveKeyIndex.Add(Key_SkillKeeptime, 14);
+                    _saveKeyIndex.Add(Key_MaterialLv, 15);
+                    _saveKeyIndex.Add(Key_ManaPoint, 16);
+                    _saveKeyIndex.Add(Key_VideoLastTime, 17);
+                    _saveKeyIndex.Add(Key_PaidBufLastTime, 18);
+                    _saveKeyIndex.Add(Key_PaidBufCount, 19);
+                    _saveKeyIndex.Add(Key_BuyPackageItem, 20);
+                    _saveKeyIndex.Add(Key_Mission, 21);
+                    _saveKeyIndex.Add(Key_MissionTime, 22);
+                    _saveKeyIndex.Add(Key_WordMission, 23);
+                    _saveKeyIndex.Add(Key_WeaponOpenLv, 24);
+                    _saveKeyIndex.Add(Key_WeaponCount, 25);
+                    _saveKeyIndex.Add(Key_Tutorial, 26);
+                    _saveKeyIndex.Add(Key_Rune, 27);
+                    _saveKeyIndex.Add(Key_RunePieceCount, 28);
+                    _saveKeyIndex.Add(Key_RuneSlotCount, 29);
                 }
 
-                int ccIndex;
-                if (aka.TryGetValue(strKey, out ccIndex) == true)
+                int keyIndex;
+                if (_saveKeyIndex.TryGetValue(strKey, out keyIndex) == true)
                 {
-                    switch (ccIndex)
+                    switch (keyIndex)
                     {
                         case 0:
                             {
@@ -535,8 +534,7 @@ namespace GameDefine
                             break;
                         case 4:
                             {
-                                ccIndex = _gemCount.Int;
-                                value = ccIndex.ToString();
+                                value = _gemCount.Int.ToString();
                             }
                             break;
                         case 5:
