@@ -957,13 +957,13 @@ namespace GameDefine
         Rect m_coods = new Rect();
         public void DrawTextureWithTexCoords(Texture tex, float x, float y, float w, float h, float u, float v, float uw, float vw)
         {
-            float dx = (float)tex.width;
-            float dy = (float)tex.height;
+            float dx = tex.width;
+            float dy = tex.height;
 
             m_rect0.Set(x, y, w, h);
             m_coods.Set(u / dx,
                         (tex.height - (v + vw)) / dy, // for directX
-                            uw / dx, vw / (float)dy);
+                            uw / dx, vw / dy);
 
             GUI.DrawTextureWithTexCoords(m_rect0, tex, m_coods, true);
         }
@@ -1732,8 +1732,8 @@ namespace GameDefine
             }
             finally
             {
-                if (zipStream != null) ((IDisposable)zipStream).Dispose();
-                if (ms != null) ((IDisposable)ms).Dispose();
+                if (zipStream != null) zipStream.Dispose();
+                if (ms != null) ms.Dispose();
             }
             return sResult;
         }
@@ -1761,8 +1761,8 @@ namespace GameDefine
             }
             finally
             {
-                if (zipStream != null) ((IDisposable)zipStream).Dispose();
-                if (ms != null) ((IDisposable)ms).Dispose();
+                if (zipStream != null) zipStream.Dispose();
+                if (ms != null) ms.Dispose();
             }
 
             return sResult;
