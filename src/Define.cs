@@ -205,8 +205,8 @@ namespace GameDefine
             }
             read_option();
             SettingLanguage();
-            DateTime i = System.DateTime.Now;
-            UnityEngine.Random.InitState(i.Millisecond + i.Second);
+            DateTime now = System.DateTime.Now;
+            UnityEngine.Random.InitState(now.Millisecond + now.Second);
             _OSType = eTYPE_OS.ANDROID;
             _isEnableVideo = true;
             _isEnableBanner = true;
@@ -718,48 +718,48 @@ namespace GameDefine
         {
             SystemLanguage sl = Application.systemLanguage;
 
-            eLanguage _changeLanguage = eLanguage.English;
+            eLanguage changeLanguage = eLanguage.English;
             if (sl == SystemLanguage.Korean)
             {
-                _changeLanguage = eLanguage.Korean;
+                changeLanguage = eLanguage.Korean;
             }
             else if (sl == SystemLanguage.Japanese)
             {
-                _changeLanguage = eLanguage.Japanese;
+                changeLanguage = eLanguage.Japanese;
             }
             else if (sl == SystemLanguage.Chinese || sl == SystemLanguage.ChineseTraditional)
             {
-                _changeLanguage = eLanguage.Chinese;
+                changeLanguage = eLanguage.Chinese;
             }
             else if (sl == SystemLanguage.ChineseSimplified)
             {
-                _changeLanguage = eLanguage.ChineseSimplified;
+                changeLanguage = eLanguage.ChineseSimplified;
             }
             else if (sl == SystemLanguage.French)
             {
-                _changeLanguage = eLanguage.French;
+                changeLanguage = eLanguage.French;
             }
             else if (sl == SystemLanguage.German)
             {
-                _changeLanguage = eLanguage.German;
+                changeLanguage = eLanguage.German;
             }
             else if (sl == SystemLanguage.Portuguese)
             {
-                _changeLanguage = eLanguage.Portuguese;
+                changeLanguage = eLanguage.Portuguese;
             }
 
             int nsound = PlayerPrefs.GetInt("enablesound", 1);
             int nmusic = PlayerPrefs.GetInt("enablemusic", 1);
             int alarm = PlayerPrefs.GetInt("enablealarm", 1);
             int speech = PlayerPrefs.GetInt("enablespeech", 1);
-            int nqaulity = PlayerPrefs.GetInt("enablequality", 1);
-            _language = PlayerPrefs.GetInt("languageType", (int)_changeLanguage);
+            int nquality = PlayerPrefs.GetInt("enablequality", 1);
+            _language = PlayerPrefs.GetInt("languageType", (int)changeLanguage);
             float version = float.Parse(PlayerPrefs.GetString(Define.Key_Version, "1.00"));
             if (version < 1.5f)
             {
-                if (_changeLanguage > (eLanguage)_language)
+                if (changeLanguage > (eLanguage)_language)
                 {
-                    _language = (int)_changeLanguage;
+                    _language = (int)changeLanguage;
                 }
             }
 
@@ -767,7 +767,7 @@ namespace GameDefine
             _enablemusic = nmusic == 1;
             _enablealarm = alarm == 1;
             _enablespeech = speech == 1;
-            _enablequality = nqaulity == 1;
+            _enablequality = nquality == 1;
 
             AudioManager.Instance.BGAOnOff(_enablemusic);
             AudioManager.Instance.EffectOnOff(_enablesound);
@@ -954,18 +954,18 @@ namespace GameDefine
         }
 
         Rect m_rect0 = new Rect();
-        Rect m_coods = new Rect();
+        Rect m_coords = new Rect();
         public void DrawTextureWithTexCoords(Texture tex, float x, float y, float w, float h, float u, float v, float uw, float vw)
         {
             float dx = tex.width;
             float dy = tex.height;
 
             m_rect0.Set(x, y, w, h);
-            m_coods.Set(u / dx,
+            m_coords.Set(u / dx,
                         (tex.height - (v + vw)) / dy, // for directX
                             uw / dx, vw / dy);
 
-            GUI.DrawTextureWithTexCoords(m_rect0, tex, m_coods, true);
+            GUI.DrawTextureWithTexCoords(m_rect0, tex, m_coords, true);
         }
 
         public static float iOSVersion
@@ -1112,7 +1112,7 @@ namespace GameDefine
                 return;
             }
 
-            float arrVal = ratioB / ratioA;
+            float scale = ratioB / ratioA;
 
 
             foreach (Camera cam in cameras)
@@ -1125,11 +1125,11 @@ namespace GameDefine
                 if (cam.gameObject.layer == LayerMask.NameToLayer("GUI3DBack") ||
                     cam.gameObject.layer == LayerMask.NameToLayer("GUI3DViewport"))
                 {
-                    cam.fieldOfView = cam.fieldOfView * arrVal;
+                    cam.fieldOfView = cam.fieldOfView * scale;
                 }
                 else
                 {
-                    cam.orthographicSize = arrVal;
+                    cam.orthographicSize = scale;
                 }
             }
         }
@@ -1252,33 +1252,33 @@ namespace GameDefine
                 return;
             }
 
-            UISprite[] os = but.GetComponentsInChildren<UISprite>();
-            foreach (UISprite lbl in os)
+            UISprite[] sprites = but.GetComponentsInChildren<UISprite>();
+            foreach (UISprite sprite in sprites)
             {
-                if (lbl.tag == "Exception")
+                if (sprite.tag == "Exception")
                 {
                     continue;
                 }
 
                 Color targetColor = isEnable ? Color.white : Color.gray;
-                if (targetColor != lbl.color)
+                if (targetColor != sprite.color)
                 {
-                    lbl.color = targetColor;
+                    sprite.color = targetColor;
                 }
             }
 
-            UITexture[] ot = but.GetComponentsInChildren<UITexture>();
-            foreach (UITexture lbl in ot)
+            UITexture[] textures = but.GetComponentsInChildren<UITexture>();
+            foreach (UITexture texture in textures)
             {
-                if (lbl.tag == "Exception")
+                if (texture.tag == "Exception")
                 {
                     continue;
                 }
 
                 Color targetColor = isEnable ? Color.white : Color.gray;
-                if (targetColor != lbl.color)
+                if (targetColor != texture.color)
                 {
-                    lbl.color = targetColor;
+                    texture.color = targetColor;
                 }
             }
 
@@ -1323,11 +1323,10 @@ namespace GameDefine
         // 값 시간의 차이 구하기
         public TimeSpan DeltaTime(long lFirstTime, long lSecondTime)
         {
-            DateTime _lFirstTime = DateTime.FromBinary(lFirstTime);
-            DateTime _lSecondTime = DateTime.FromBinary(lSecondTime);
-            TimeSpan v = _lSecondTime - _lFirstTime;
+            DateTime firstTime = DateTime.FromBinary(lFirstTime);
+            DateTime secondTime = DateTime.FromBinary(lSecondTime);
 
-            return v;
+            return secondTime - firstTime;
         }
 
         // 배열 1,2,3 . -> 배열 [1][2][3]반환
@@ -1378,8 +1377,8 @@ namespace GameDefine
             }
 
             EasyMotion2D.SpriteRenderer renderer = go.GetComponent<EasyMotion2D.SpriteRenderer>();
-            EasyMotion2D.Sprite ec = renderer.GetAttachSprite(0);
-            if (ec == null)
+            EasyMotion2D.Sprite sprite = renderer.GetAttachSprite(0);
+            if (sprite == null)
             {
                 GameObject.Destroy(go);
                 return;
@@ -1395,7 +1394,7 @@ namespace GameDefine
                     {
                         for (int i = 0; i < comp.keyFrames.Length; ++i)
                         {
-                            comp.keyFrames[i].SetSprite(ec);
+                            comp.keyFrames[i].SetSprite(sprite);
                         }
                         break;
                     }
@@ -1512,22 +1511,22 @@ namespace GameDefine
         // 날짜의 차이를 반환, 문자열에서 숫자시간으로 환산
         public int GetDayCount(DateTime a, DateTime b)
         {
-            int ra = 0;
+            int dayCount = 0;
 
             TimeSpan v = a - b;
             if (v.Days != 0)
             {
-                ra = Mathf.Abs(v.Days);
+                dayCount = Mathf.Abs(v.Days);
             }
             else
             {
                 if (a.Day != b.Day)
                 {
-                    ra = 1;
+                    dayCount = 1;
                 }
             }
 
-            return ra;
+            return dayCount;
         }
 
         #region Gamecenter
